@@ -11,6 +11,7 @@ public static class Host
 	public static void Start(string prefsFile)
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Engine.Unload();
 		PlayerPrefs.path = prefsFile;
 		Screen.width = 480;
 		Screen.height = 800;

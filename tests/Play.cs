@@ -14,7 +14,8 @@ public abstract class Play
 		Random.seed = 7;
 		Host.Start(prefs);
 		if (scene != "menu") Engine.LoadScene(scene);
-		Host.Wait(0.04f);
+		// the camera settles on its place
+		Host.Wait(3);
 	}
 
 	protected static void Run(params string[] lines)
@@ -29,6 +30,18 @@ public abstract class Play
 	{
 		Vector3 p = Camera.main.WorldToScreenPoint(world);
 		return Mathf.RoundToInt(p.x) + " " + Mathf.RoundToInt(p.y);
+	}
+
+	// Clicks the button of that name that is on screen.
+	protected static string Click(string button)
+	{
+		foreach (GameObject b in Engine.Objects)
+		{
+			Vector3 p = Camera.main.WorldToScreenPoint(b.transform.position);
+			if (b.name == button && b.activeInHierarchy && b.GetComponent<Button>() != null && p.x > 0 && p.y > 0 && p.x < Screen.width && p.y < Screen.height)
+				return "click " + Pixel(b.transform.position);
+		}
+		throw new System.ArgumentException(button + " is not on screen");
 	}
 
 	// A creature placed from the example's prefab, as a designer would place it.

@@ -37,7 +37,7 @@ public class GameManager : MonoBehaviour {
 	void FixedUpdate () {
 		CheckForChange();
 		gameTimer -= Time.deltaTime;
-		if (gameTimer < 0){
+		if (gameTimer < 0 && !gameover){
 			GameOver();
 		}
 	}
@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour {
 		GameObject[] areas = GameObject.FindGameObjectsWithTag("Area");
 		int surf = 0;
 		for (int i = 0; i < areas.Length; i++){
-			if (areas[i].GetComponent<Area>().areaColor != Col.K){
+			if (areas[i].GetComponent<Area>().areaColor != Col.W){
 				surf += areas[i].GetComponent<Area>().getSurface();
 			}
 		}
@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour {
 		bool change = true;
 		GameObject[] areas = GameObject.FindGameObjectsWithTag("Area");
 		foreach (GameObject area in areas){
-			if (!area.GetComponent<Area>().areaDone && area.GetComponent<Area>().areaColor != Col.K){
+			if (!area.GetComponent<Area>().areaDone && area.GetComponent<Area>().areaColor != Col.W){
 				change = false;
 			}
 		}
