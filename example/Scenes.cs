@@ -196,7 +196,8 @@ public static class Scenes
 		Button story = MakeButton("Story", 5, 5.5f, buttonAction.moveToggle, null);
 		story.moveMenu = new Vector2(5, -5);
 		story.toggleComic = true;
-		Move("Options", 5, 4, new Vector2(15, 5));
+		// named apart from "Options", the object that Button.SetMusic and SetSound find
+		Move("Options page", 5, 4, new Vector2(15, 5));
 		Move("Stats", 5, 2.5f, new Vector2(-5, 5));
 		// Story, the comic
 		Sprite(Make("Comic", 5, -5, null), 4, 5);

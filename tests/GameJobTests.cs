@@ -166,7 +166,7 @@ public class GameJobTests : Play
 		Run("tilt 0.4 0", "wait 1");
 		Assert.Equal(x0 + 5.1f - 0.6f * 5.1f, Camera.main.transform.position.x, 1);
 		Start("menu");
-		Run("tilt 0.4 0", Click("Options"), "wait 3");
+		Run("tilt 0.4 0", Click("Options page"), "wait 3");
 		Run(Click("Calibrate"));
 		Engine.LoadScene("game");
 		Run("wait 3");
@@ -177,22 +177,29 @@ public class GameJobTests : Play
 	public void DebugKeysDriveThePaintingAndTheCreatures()
 	{
 		Start("game");
-		Run("key R");
-		Assert.Equal(2, GameManager.paintingNumber);
+		// just after a spawn tick, so that the placed creatures stay useful for the next second
+		Run("wait 0.02");
 		Vector3 c = GameManager.playArea.center;
-		Animator g = Place(Col.G, c).GetComponent<Animator>(), o = Place(Col.O, c + Vector3.right * -2).GetComponent<Animator>(), p = Place(Col.P, c + Vector3.right * 2).GetComponent<Animator>();
-		Run("wait 0.1", "key J", "wait 0.02");
+		Animator g = Place(Col.G, c).GetComponent<Animator>(), o = Place(Col.O, c + Vector3.right * -2).GetComponent<Animator>();
+		Animator p = Place(Col.P, c + Vector3.right * 2).GetComponent<Animator>();
+		Run("wait 0.04", "key J");
 		Assert.Equal("G_rotate", g.currentState);
-		Run("key P", "wait 0.02");
+		Run("key P");
 		Assert.Equal("G_leap", g.currentState);
 		Assert.True(g.GetComponent<Creature>().invincible);
-		Run("key L", "wait 0.6");
+		Run("key L");
+		Assert.Equal("O_close", o.currentState);
+		Animator o2 = Place(Col.O, c + Vector3.up * 2).GetComponent<Animator>();
+		Run("wait 0.04", "key K");
+		Assert.Equal("O_turn", o2.currentState);
+		Run("key S", "wait 0.6");
 		Assert.Equal("O_roll", o.currentState);
 		Assert.True(o.GetComponent<Creature>().invincible);
-		Run("key S", "wait 0.02");
-		Assert.Equal("P_scare", p.currentState);
-		Run("wait 0.5", "key N", "wait 0.02");
+		Assert.Equal("P_run", p.currentState);
+		Run("key N");
 		Assert.Equal("P_movement", p.currentState);
+		Run("key R");
+		Assert.Equal(2, GameManager.paintingNumber);
 		Run("key G");
 		Assert.True(GameManager.gameover);
 	}

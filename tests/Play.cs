@@ -7,15 +7,20 @@ using Xunit;
 // Starts the example as the README does, on a fresh settings file, and plays through its commands.
 public abstract class Play
 {
-	protected static void Start(string scene)
+	// A fresh settings file unless one is given, as a first run.
+	protected static string Start(string scene, string prefs = null)
 	{
-		string prefs = Path.GetTempFileName();
-		File.Delete(prefs);
+		if (prefs == null)
+		{
+			prefs = Path.GetTempFileName();
+			File.Delete(prefs);
+		}
 		Random.seed = 7;
 		Host.Start(prefs);
 		if (scene != "menu") Engine.LoadScene(scene);
 		// the camera settles on its place
 		Host.Wait(3);
+		return prefs;
 	}
 
 	protected static void Run(params string[] lines)
