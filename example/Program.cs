@@ -49,6 +49,7 @@ public static class Host
 				Input.keysHeld.Add(k);
 				Engine.Frame();
 				Input.keysHeld.Remove(k);
+				Engine.Frame();
 				break;
 			case "show": Show(); break;
 			default: Out.WriteLine("unknown command: " + line); break;

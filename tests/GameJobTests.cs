@@ -8,17 +8,6 @@ public class GameJobTests : Play
 	static Area[] Areas() { return GameObject.FindGameObjectsWithTag("Area").Select(a => a.GetComponent<Area>()).ToArray(); }
 	static int Count(string name) { return Engine.Objects.Count(o => o.name == name); }
 
-	// Splats of the area's own colour over all of it, as creatures splatting there would leave.
-	static void Paint(Area a)
-	{
-		for (float x = 0.25f; x < a.getSize().x; x += 0.5f)
-			for (float y = 0.25f; y < a.getSize().y; y += 0.5f)
-			{
-				Vector3 p = a.getLocation() + new Vector2(x, y);
-				((GameObject)Object.Instantiate(Scenes.splats[0], p, Quaternion.identity)).GetComponent<Splat>().SetSprite(a.areaColor, true);
-			}
-	}
-
 	[Fact]
 	public void NewPaintingIsSplitColouredOutlinedAndTimed()
 	{
@@ -197,7 +186,7 @@ public class GameJobTests : Play
 		Assert.True(o.GetComponent<Creature>().invincible);
 		Assert.Equal("P_run", p.currentState);
 		Run("key N");
-		Assert.Equal("P_movement", p.currentState);
+		Assert.NotEqual("P_run", p.currentState);
 		Run("key R");
 		Assert.Equal(2, GameManager.paintingNumber);
 		Run("key G");

@@ -49,6 +49,21 @@ public abstract class Play
 		throw new System.ArgumentException(button + " is not on screen");
 	}
 
+	// A splat thrown as a creature's would be, checking the areas under it.
+	protected static Splat Throw(Col c, Vector3 at)
+	{
+		Splat s = ((GameObject)Object.Instantiate(Scenes.splats[0], at, Quaternion.identity)).GetComponent<Splat>();
+		s.SetSprite(c, true);
+		return s;
+	}
+
+	// Splats of the area's own colour over all of it, as creatures splatting there would leave.
+	protected static void Paint(Area a)
+	{
+		for (float x = 0.25f; x < a.getSize().x; x += 0.5f)
+			for (float y = 0.25f; y < a.getSize().y; y += 0.5f) Throw(a.areaColor, a.getLocation() + new Vector2(x, y));
+	}
+
 	// A creature placed from the example's prefab, as a designer would place it.
 	protected static GameObject Place(Col kind, Vector3 at)
 	{
