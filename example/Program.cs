@@ -11,11 +11,10 @@ public static class Host
 	public static void Start(string prefsFile)
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		Engine.Unload();
+		Engine.Restart();
 		PlayerPrefs.path = prefsFile;
 		Screen.width = 480;
 		Screen.height = 800;
-		Time.timeScale = 1;
 		Input.touches = new Touch[0];
 		Input.acceleration = Vector3.zero;
 		Input.mouseHeld = false;
@@ -104,7 +103,7 @@ public static class Host
 			if (!go.activeInHierarchy) continue;
 			TextMesh t = go.GetComponent<TextMesh>();
 			if (t != null && t.text != "" && OnScreen(go))
-				Out.WriteLine("  text \"{0}\" at {1}", t.text.Replace("\n", " | "), Pixel(go.transform.position));
+				Out.WriteLine("  text {0} \"{1}\" at {2}", go.name, t.text.Replace("\n", " | "), Pixel(go.transform.position));
 			Area a = go.GetComponent<Area>();
 			if (a != null && go.tag == "Area")
 				Out.WriteLine("  area {0} at {1} size {2}: {3:F0}% painted{4}", a.areaColor, a.getLocation(), a.getSize(), 100f * a.scoreColor / Mathf.Max(a.matrixSurface, 1), a.areaDone ? ", done" : "");
@@ -112,7 +111,7 @@ public static class Host
 			if (go.tag == "Creature" && an != null)
 				Out.WriteLine("  creature {0} ({1}) at {2}{3}", go.GetComponent<Creature>().ResourceColor, an.currentState, Pixel(go.transform.position), OnScreen(go) ? "" : " off screen");
 			if (go.GetComponent<Button>() != null && OnScreen(go))
-				Out.WriteLine("  button \"{0}\" at {1}", go.name, Pixel(go.transform.position));
+				Out.WriteLine("  button \"{0}\" at {1}{2}", go.name, Pixel(go.transform.position), go.GetComponent<SpriteRenderer>().color.a < 1 ? ", faded" : "");
 		}
 		GameObject manager = GameObject.Find("Manager");
 		if (manager != null)

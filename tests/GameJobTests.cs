@@ -42,7 +42,11 @@ public class GameJobTests : Play
 	{
 		Start("game");
 		GameObject[] placed = Scenes.kinds.Select(k => Place(k, new Vector3(5, 9, 0))).ToArray();
-		Run("wait 4");
+		Run("wait 0.1");
+		placed[1].GetComponent<Animator>().SetTrigger("Invert");
+		Run("wait 0.6");
+		Assert.Equal(-1, placed[1].transform.localScale.y);
+		Run("wait 3.3");
 		foreach (GameObject c in placed)
 			Assert.True((c.transform.position - new Vector3(5, 9, 0)).magnitude > 0.3f, c.name);
 		Assert.NotEqual("K_fall", placed[7].GetComponent<Animator>().currentState);
@@ -67,15 +71,17 @@ public class GameJobTests : Play
 	{
 		Start("game");
 		GameObject red = Place(Col.R, new Vector3(3, 5, 0));
-		GameObject black = Place(Col.K, new Vector3(7, 5, 0));
+		GameObject black = Place(Col.K, new Vector3(7, 9, 0));
+		GameObject white = Place(Col.W, new Vector3(5, 7, 0));
 		Run("wait 0.02");
 		float r0 = red.transform.position.x, k0 = black.transform.position.x;
 		float dx = 100 / CameraManager.pixelToUnitRatio;
-		string[] from = { Pixel(red.transform.position), Pixel(black.transform.position) };
-		Run("drag " + from[0] + " " + Pixel(red.transform.position + Vector3.right * dx));
-		Assert.Equal(r0 + dx, red.transform.position.x, 0);
-		Run("drag " + from[1] + " " + Pixel(black.transform.position + Vector3.right * dx));
+		Run("drag " + Pixel(black.transform.position) + " " + Pixel(black.transform.position + Vector3.right * dx));
 		Assert.InRange(black.transform.position.x - k0, dx / 5 - 0.1f, dx / 5 + 0.1f);
+		Run("drag " + Pixel(red.transform.position) + " " + Pixel(red.transform.position + Vector3.right * dx));
+		Assert.Equal(r0 + dx, red.transform.position.x, 0);
+		Run("drag " + Pixel(white.transform.position) + " " + Pixel(white.transform.position + Vector3.up), "wait 0.2");
+		Assert.Equal("W_stun", white.GetComponent<Animator>().currentState);
 		Run("wait 0.5");
 		Assert.NotEqual("R_grabbed", red.GetComponent<Animator>().currentState);
 	}

@@ -62,7 +62,7 @@ public class MenuJobTests : Play
 		Assert.Equal(15 + 0.5f, GameObject.Find("Slider").transform.position.x, 2);
 		Run(Click("Music V"), "wait 0.1");
 		Assert.True(SaveLoad.music);
-		Assert.Equal(1, Find<SpriteRenderer>("Music V").color.a);
+		Assert.Equal(new[] { 1f, 0.2f }, new[] { "Music V", "Music X" }.Select(b => Find<SpriteRenderer>(b).color.a));
 	}
 
 	[Fact]
