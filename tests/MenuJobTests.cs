@@ -26,7 +26,7 @@ public class MenuJobTests : Play
 	[Fact]
 	public void FirstRunLeadsThroughStoryAndTutorialThenPlayLoadsTheGame()
 	{
-		string prefs = Start("menu");
+		Start("menu");
 		Assert.Null(GameObject.Find("Story"));
 		Run(Click("Play"), "wait 3");
 		Run(Click("End story"), "wait 3");

@@ -37,7 +37,6 @@ namespace UnityEngine
 			get
 			{
 				if (!states.ContainsKey(name)) states[name] = new AnimatorState();
-				if (first == null) first = name;
 				return states[name];
 			}
 		}
@@ -46,7 +45,7 @@ namespace UnityEngine
 		{
 			AnimatorTransition t = new AnimatorTransition { to = to, atEnd = atEnd, conditions = conditions };
 			if (from == null) anyState.Add(t); else this[from].transitions.Add(t);
-			if (!states.ContainsKey(to)) states[to] = new AnimatorState();
+			_ = this[to];
 		}
 
 		// An animation event: the method is sent to the object at that time of the state's clip.
