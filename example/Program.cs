@@ -26,7 +26,8 @@ public static class Host
 
 	public static void Wait(float seconds)
 	{
-		for (int i = 0; i < Mathf.RoundToInt(seconds / Engine.frameTime); i++) Engine.Frame();
+		int frames = Mathf.RoundToInt(seconds / Engine.frameTime);
+		for (int i = 0; i < frames; i++) Engine.Frame();
 	}
 
 	// One command a line: wait, tap, drag, click, slide, tilt, key, show.
@@ -81,7 +82,7 @@ public static class Host
 		Engine.Frame();
 	}
 
-	static bool OnScreen(GameObject go)
+	public static bool OnScreen(GameObject go)
 	{
 		Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
 		return p.x >= 0 && p.y >= 0 && p.x < Screen.width && p.y < Screen.height && (go.renderer == null || go.renderer.enabled);

@@ -41,11 +41,8 @@ public abstract class Play
 	protected static string Click(string button)
 	{
 		foreach (GameObject b in Engine.Objects)
-		{
-			Vector3 p = Camera.main.WorldToScreenPoint(b.transform.position);
-			if (b.name == button && b.activeInHierarchy && b.GetComponent<Button>() != null && p.x > 0 && p.y > 0 && p.x < Screen.width && p.y < Screen.height)
+			if (b.name == button && b.activeInHierarchy && b.GetComponent<Button>() != null && Host.OnScreen(b))
 				return "click " + Pixel(b.transform.position);
-		}
 		throw new System.ArgumentException(button + " is not on screen");
 	}
 
