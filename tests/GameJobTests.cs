@@ -35,6 +35,10 @@ public class GameJobTests : Play
 		Assert.Equal(6 + 2 * 1, creatures.Length);
 		Assert.All(creatures, c => Assert.Contains(c.GetComponent<Creature>().ResourceColor, needed));
 		Assert.True(green == null);
+		// every coloured area done: no colour is needed any more
+		foreach (Area a in Areas()) a.areaDone = true;
+		Run("wait 1");
+		Assert.All(creatures.Where(c => c != null), c => Assert.False(c.GetComponent<Creature>().useful));
 	}
 
 	[Fact]
@@ -42,7 +46,10 @@ public class GameJobTests : Play
 	{
 		Start("game");
 		GameObject[] placed = Scenes.kinds.Select(k => Place(k, new Vector3(5, 9, 0))).ToArray();
+		// as SpawnManager speeds up the kinds it spawns
+		foreach (GameObject c in placed.Skip(1).Take(6)) c.SendMessage("MulitplySpeed", 2f);
 		Run("wait 0.1");
+		Assert.All(placed.Skip(1).Take(6), c => Assert.Equal(2, c.GetComponent<Steering>().maxV));
 		placed[1].GetComponent<Animator>().SetTrigger("Invert");
 		Run("wait 0.6");
 		Assert.Equal(-1, placed[1].transform.localScale.y);
@@ -64,6 +71,11 @@ public class GameJobTests : Play
 		Assert.True(ScoreManager.score > 0);
 		Assert.Equal(1, ScoreManager.tk);
 		Assert.Equal(1, Count("splat0(Clone)") + Count("splat1(Clone)") + Count("splat2(Clone)") + Count("splat3(Clone)") + Count("splat4(Clone)"));
+		// a later splat draws over the earlier one
+		GameObject c2 = Place(a.areaColor, a.transform.position);
+		Run("wait 0.02", "tap " + Pixel(c2.transform.position), "wait 1");
+		int[] orders = Engine.Objects.Where(o => o.GetComponent<Splat>() != null).Select(o => o.renderer.sortingOrder).ToArray();
+		Assert.True(orders[1] > orders[0]);
 	}
 
 	[Fact]

@@ -30,7 +30,7 @@ public class inkO : Steering {
 
 	
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		P = transform.position;
 		anim = gameObject.GetComponent<Animator>();
 		walkVmod = walkV;
@@ -76,6 +76,7 @@ public class inkO : Steering {
 					anim.SetBool("Turn", false);
 				}
 				else {
+					rollTo = turnTo;
 					anim.SetBool("Roll", true);
 				}
 			}

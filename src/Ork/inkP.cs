@@ -19,7 +19,7 @@ public class inkP : Steering {
 
 	
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		P = transform.position;
 		anim = gameObject.GetComponent<Animator>();
 		walkVmod = walkV;

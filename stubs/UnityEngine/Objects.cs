@@ -18,18 +18,12 @@ namespace UnityEngine
 		public override bool Equals(object o) { return (object)this == o; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object clone = Instantiate(original);
-			Transform t = clone is GameObject ? ((GameObject)clone).transform : ((Component)clone).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return clone;
-		}
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, position, rotation, true); }
+		public static Object Instantiate(Object original) { return Instantiate(original, Vector3.zero, Quaternion.identity, false); }
 
 		// Clones the object with its children and components: fresh components, public fields and arrays copied,
-		// references into the cloned hierarchy pointed at the clone.
-		public static Object Instantiate(Object original)
+		// references into the cloned hierarchy pointed at the clone; the clone's active scripts get Awake before it is returned.
+		static Object Instantiate(Object original, Vector3 position, Quaternion rotation, bool place)
 		{
 			GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -37,6 +31,13 @@ namespace UnityEngine
 			copy.name = source.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> p in map)
 				if (p.Key is Component && !(p.Key is Transform)) CopyFields(p.Key, p.Value, map);
+			if (place)
+			{
+				copy.transform.position = position;
+				copy.transform.rotation = rotation;
+			}
+			foreach (Object o in map.Values)
+				if (o is MonoBehaviour && ((MonoBehaviour)o).gameObject.activeInHierarchy) Engine.Call((Component)o, "Awake", null);
 			return map[original];
 		}
 

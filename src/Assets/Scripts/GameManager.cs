@@ -21,6 +21,7 @@ public class GameManager : MonoBehaviour {
 		gameover = false;
 		playArea = new Rect(0, 0, 10, 10);
 		paintingNumber = 0;
+		Splat.spriteNumberLayer = 0;
 		CreateLevel();
 	}
 	

@@ -210,7 +210,7 @@ public class PaintingManager : MonoBehaviour {
 			temp++;
 			if(1/maxStretch <= spriteRatio && spriteRatio <= maxStretch) {break;}
 		}while(temp<spriteLines.Length*1.5f);
-		if(temp>=spriteLines.Length) {
+		if(spriteRatio < 1/maxStretch || maxStretch < spriteRatio) {
 			currLine = spriteLines[Random.Range(spriteLines.Length-5,spriteLines.Length)]; //get the megaline
 			spriteRatio = lenght/(currLine.rect.size.y/100);
 		}

@@ -15,7 +15,7 @@ public class Slider : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		p0 = transform.position;
-		transform.position = p0 + Vector3.right * SaveLoad.accelSpeed * 2;
+		transform.position = p0 + Vector3.right * SaveLoad.accelSpeed * 2 * maxSlide;
 	}
 		
 	// Update is called once per frame

@@ -67,6 +67,7 @@ public class SpawnManager : MonoBehaviour
 			}
         }
         // Hacemos la proporción de cada color
+        if (totalArea > 0)
         for (int i = 0; i < 6; i++)
             colorsPercentage[i] /= totalArea;
 

@@ -18,7 +18,6 @@ public class Splat : MonoBehaviour {
 	// Use this for initialization
     void Start () 
 	{
-		spriteNumberLayer = 0;
 	}
 	
 	// Update is called once per frame

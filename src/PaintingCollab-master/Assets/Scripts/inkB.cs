@@ -72,7 +72,7 @@ public class inkB : Steering
         }
 		else if (currentStat == B_idle)
 		{
-            transform.position = Vector3.Lerp(lastJump, P, Time.deltaTime);
+            transform.position = lastJump = Vector3.Lerp(lastJump, P, Time.deltaTime);
 			t0 = Time.time;
         }
 
