@@ -146,12 +146,12 @@ public class Button : MonoBehaviour {
 	}
 
 	public void Splat() {
-		int splatPropeller = Random.Range(0,5);
+		int splatShape = Random.Range(0,5);
 		Vector3 splatPosition = transform.position;
 		splatPosition.x += (Random.value-.5f)*collider2D.bounds.size.x; //sposta di un po a caso casuale
 		splatPosition.y += (Random.value-.5f)*collider2D.bounds.size.y; //sposta di un po a caso casuale
-		Col whoresusInstaCopter = ColorSelection.Int2Col(Random.Range(1,7));
-		GameObject instaCopter = Instantiate(splatPrefab[splatPropeller], splatPosition, Quaternion.identity) as GameObject;
-		instaCopter.GetComponent<Splat>().SetSprite(whoresusInstaCopter, false);
+		Col splatColor = ColorSelection.Int2Col(Random.Range(1,7));
+		GameObject splatInstance = Instantiate(splatPrefab[splatShape], splatPosition, Quaternion.identity) as GameObject;
+		splatInstance.GetComponent<Splat>().SetSprite(splatColor, false);
 	}
 }

@@ -45,7 +45,7 @@ public class GameManager : MonoBehaviour {
 
 	void CreateLevel(){
 		paintingNumber++;
-		playArea.position = selectLocationFz(paintingNumber);
+		playArea.position = selectLocation(paintingNumber);
 		aR = Random.Range(1.5f, 7.5f);
 		C = Math.Float2Vector2(GetComponent<LevelCreator>().ChoseColorParameters(paintingNumber));
 		// Generare il lavoro!
@@ -90,7 +90,7 @@ public class GameManager : MonoBehaviour {
 		StopCoroutine("ChangeLevel");
 	}
 
-	Vector2 selectLocationFz(int n){
+	Vector2 selectLocation(int n){
 		int h = Mathf.CeilToInt(Mathf.Sqrt(n));
 		int l = Mathf.CeilToInt(Mathf.Sqrt((n-1)));
 		// First create all the chessboard tiles needed

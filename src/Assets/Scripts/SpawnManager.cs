@@ -38,11 +38,11 @@ public class SpawnManager : MonoBehaviour
         GameObject[] areas = GameObject.FindGameObjectsWithTag("Area");
         foreach (var a in areas)
         {
-			var areaAreas = a.GetComponent<Area>();
-			if (areaAreas.areaColor != Col.W && !areaAreas.areaDone)
+			var area = a.GetComponent<Area>();
+			if (area.areaColor != Col.W && !area.areaDone)
 			{
-				float areaM = areaAreas.matrixSurface;
-				switch (areaAreas.areaColor)
+				float areaM = area.matrixSurface;
+				switch (area.areaColor)
 				{
 				    case Col.Y:
 						colorsPercentage[0] += areaM;
