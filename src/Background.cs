@@ -30,7 +30,7 @@ public class Background : MonoBehaviour {
 		reps.y = Mathf.Ceil(fillArea.y/bgSize.y);
 		for(int i=0;i<reps.x;i++) {
 			for(int j=0;j<reps.y;j++) {
-				GameObject bgThing = Instantiate (bg, new Vector3(r.position.x+bgSize.x*(i+0.5f),r.position.y+bgSize.y*(j+0.5f),0f), Quaternion.identity)as GameObject;
+				Instantiate (bg, new Vector3(r.position.x+bgSize.x*(i+0.5f),r.position.y+bgSize.y*(j+0.5f),0f), Quaternion.identity);
 			}
 		}
 	}

@@ -32,7 +32,7 @@ public class Area : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		if((float)scoreColor/(float)matrixSurface > GameObject.Find("Manager").GetComponent<ScoreManager>().percentToFull && !areaDone) {
+		if((float)scoreColor/matrixSurface > GameObject.Find("Manager").GetComponent<ScoreManager>().percentToFull && !areaDone) {
 			setVisible ();
 			areaDone = true;
 			ScoreManager.tap++;
@@ -109,14 +109,14 @@ public class Area : MonoBehaviour
 				//defines where are the points you want to test via is overlapping or not and colorize in case
 				//the points are always on the middle of a square of grid
 				//laws: matrix center in the position - matrixSize/2 + 1/2 for each value
-				pointCoord = location + new Vector2(i+0.5f,j+0.5f)/(float)pointsPerUnit;
+				pointCoord = location + new Vector2(i+0.5f,j+0.5f)/pointsPerUnit;
 				if(splatCollider.OverlapPoint (pointCoord) 
-				   || splatCollider.OverlapPoint (pointCoord+Vector2.right*0.3f/(float)pointsPerUnit) 
-					|| splatCollider.OverlapPoint (pointCoord-Vector2.right*0.3f/(float)pointsPerUnit)
-					|| splatCollider.OverlapPoint (pointCoord+Vector2.up*0.3f/(float)pointsPerUnit) 
-					|| splatCollider.OverlapPoint (pointCoord-Vector2.up*0.3f/(float)pointsPerUnit)
+				   || splatCollider.OverlapPoint (pointCoord+Vector2.right*0.3f/pointsPerUnit) 
+					|| splatCollider.OverlapPoint (pointCoord-Vector2.right*0.3f/pointsPerUnit)
+					|| splatCollider.OverlapPoint (pointCoord+Vector2.up*0.3f/pointsPerUnit) 
+					|| splatCollider.OverlapPoint (pointCoord-Vector2.up*0.3f/pointsPerUnit)
 				) {//if something is on it
-					Col prevState = (matrix[i,j]);
+					Col prevState = matrix[i,j];
 					matrix[i,j] = splatColor;//change the color with the bullet one
 					if(splatColor == areaColor) {//assignation to the score manager for splat
 						if(prevState!=areaColor) assignedRight++;

@@ -89,12 +89,12 @@ public class Math : MonoBehaviour
 	public static bool IsInsideBox(Rect B, Vector3 P)
 	{
 		//Las caras en X
-		bool inX = (B.min.x <= P.x && P.x <= B.max.x)? true : false;
+		bool inX = B.min.x <= P.x && P.x <= B.max.x;
 		
 		//Las caras en Y
-		bool inY = (B.min.y <= P.y && P.y <= B.max.y)? true : false;
+		bool inY = B.min.y <= P.y && P.y <= B.max.y;
 		
-		bool isInside = (inX && inY)? true : false;
+		bool isInside = inX && inY;
 		
 		return isInside;
 	}

@@ -146,7 +146,7 @@ public class SpawnManager : MonoBehaviour
     
     float SpeedMultiplier(int n)
     {
-        float factor = Mathf.Min(1 + (0.16666667f) * (n - 1), 3);
+        float factor = Mathf.Min(1 + 1f/6 * (n - 1), 3);
         return factor;
     }
 

@@ -16,7 +16,7 @@ public class inkO : Steering {
 	public Vector3 walkParam = new Vector3(0.5f,1f,0.1f);
 	public float keepInForce = 5f;
 	public float chanceOfRoll = 0.0005f;
-	public float chanceOfTurn = 0.00033333333f;
+	public float chanceOfTurn = 1f/3000;
 	public float minRoll = 2f;
 	public float maxRoll = 5f;
 	public float changeCheckpoint = 0.5f;
